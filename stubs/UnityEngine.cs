@@ -189,7 +189,7 @@ namespace UnityEngine
 		public static void Label(Rect r, string text, GUIStyle style) => Label(r, text);
 		public static bool Button(Rect r, GUIContent content)
 		{
-			Draw(r, $"{content.image.name}@{r.x:0},{r.y:0}");
+			DrawTexture(r, content.image);
 			return Engine.Click is Vector2 click && r.Contains(click);
 		}
 	}
