@@ -109,6 +109,9 @@ public class GameTests
 		Assert.False(player.collider2D.enabled);
 		Assert.Equal(0f, player.rigidbody2D.gravityScale);
 		Assert.True(player.transform.position.x < x);
+		Engine.Frame(player.Jump);
+		Assert.Equal(1, player.CountFart);
+		Assert.True(player.rigidbody2D.velocity.y < 0);
 		Frames(150);
 		Assert.Equal(1.5f, player.rigidbody2D.gravityScale);
 	}

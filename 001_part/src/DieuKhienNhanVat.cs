@@ -83,7 +83,7 @@ public class DieuKhienNhanVat : MonoBehaviour {
 		
 	}
 	public void Jump(){
-		if (manag.Pause==true)
+		if (manag.Pause==true || Die)
 			return;
 		if (CountFart <= 0)
 			return;
